@@ -339,6 +339,26 @@ namespace osv_interlib {
 
 
 
+	public class interlib_osv_test_result_common
+	{
+	}
+
+	public class interlib_osv_test_result_search_text
+	{
+	}
+
+	/// <summary>
+	/// One per-test event: what kind of object it is about, its state, and the result it carries.
+	/// </summary>
+	public class interlib_osv_event
+	{
+		public INTERLIB_OSV_EVENT_OBJECT_TYPES object_type;
+
+		public INTERLIB_OSV_EVENTS_STATE state = INTERLIB_OSV_EVENTS_STATE.OSV_EVENT_TEST_NOT_STARTED;
+
+		public interlib_osv_test_result_common result;
+	}
+
 	/// <summary>
 	/// Describes one data mismatch found during a verify pass. actual_data and expected_data hold
 	/// the compared bytes, and data_len gives their length.

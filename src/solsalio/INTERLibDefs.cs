@@ -251,6 +251,16 @@ namespace solsalio
 	}
 	#endregion
 
+	#region Classes
+	public class JobInterLib
+	{
+	}
+
+	public class INTERLIB_UTILS_JOB_MESSAGE
+	{
+	}
+	#endregion
+
 	#region Delegates
 	/// <summary>
 	/// These callbacks are raised for job events and job messages, as opposed to the per-test
