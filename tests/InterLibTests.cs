@@ -3,6 +3,7 @@ using System.Collections.Generic;
 using System.Reflection;
 using CrtImplementationDetails;
 using osv_interlib;
+using solsalio;
 using Xunit;
 
 public class InterLibTests
@@ -25,5 +26,14 @@ public class InterLibTests
 		typeof(ModuleUninitializer).GetMethod("SingletonDomainUnload", BindingFlags.Instance | BindingFlags.NonPublic)
 			.Invoke(ModuleUninitializer._ModuleUninitializer, new object[] { null, EventArgs.Empty });
 		Assert.Equal(new[] { 2, 1 }, ran);
+	}
+
+	[Fact]
+	public void DeviceCodesTurnBackIntoTheirOwnNames()
+	{
+		Assert.Equal("FENLAVAN_TOTAL_CORRECTED_WRITE_ERRORS", ((INTERLIB_FENLAVAN_DEVICE_STATISTICS_FIELDS)19).ToString());
+		Assert.Equal("FENLAVAN_TOTAL_UNCORRECTED_WRITE_ERRORS", ((INTERLIB_FENLAVAN_DEVICE_STATISTICS_FIELDS)20).ToString());
+		Assert.Equal("INTERLIB_FENLAVAN_DIAG_CTRL_VU_LOCK", ((INTERLIB_FENLAVAN_DIAG_CTRL_CODE)0x14).ToString());
+		Assert.Equal("INTERLIB_FENLAVAN_DIAG_CTRL_VU_UNLOCK", ((INTERLIB_FENLAVAN_DIAG_CTRL_CODE)0x15).ToString());
 	}
 }

@@ -35,11 +35,7 @@ namespace solsalio
 		INTERLIB_FENLAVAN_DIAG_CTRL_CODE_GET_EVENT_LOG_SIZE = 0x12,
 		INTERLIB_FENLAVAN_DIAG_CTRL_CODE_GET_CORE_DUMP_SIZE = 0x13,
 		INTERLIB_FENLAVAN_DIAG_CTRL_VU_LOCK = 0x14,
-		/// <summary>
-		/// Lock and unlock share the value 0x14, so a value of 0x14 cannot tell the two apart, and
-		/// parsing it back gives whichever name the runtime picks.
-		/// </summary>
-		INTERLIB_FENLAVAN_DIAG_CTRL_VU_UNLOCK = 0x14,
+		INTERLIB_FENLAVAN_DIAG_CTRL_VU_UNLOCK = 0x15,
 		INTERLIB_FENLAVAN_DIAG_CTRL_CODE_GET_CORE_DUMP = 0x16,
 		INTERLIB_FENLAVAN_DIAG_CTRL_ADD_EVENT_LOG = 0x17,
 		INTERLIB_FENLAVAN_DIAG_CTRL_CODE_GET_EVENT_LOG_BUFFER = 0x1A
@@ -229,11 +225,7 @@ namespace solsalio
 		FENLAVAN_TOTAL_CORRECTED_READ_ERRORS = 17,
 		FENLAVAN_TOTAL_UNCORRECTED_READ_ERRORS = 18,
 		FENLAVAN_TOTAL_CORRECTED_WRITE_ERRORS = 19,
-		/// <summary>
-		/// Corrected and uncorrected write errors share the value 19, so a field index of 19 cannot
-		/// distinguish between them.
-		/// </summary>
-		FENLAVAN_TOTAL_UNCORRECTED_WRITE_ERRORS = 19,
+		FENLAVAN_TOTAL_UNCORRECTED_WRITE_ERRORS = 20,
 	}
 
 	public enum INTERLIB_ESSD_FW_IMAGE_TYPE
