@@ -24,15 +24,15 @@ namespace CrtImplementationDetails
         [SecuritySafeCritical]
         internal void AddHandler(EventHandler handler)
         {
-            // Passing the flag by ref to Monitor.Enter records whether the lock was really taken,
+            // Passing lockTaken by ref to Monitor.Enter records whether the lock was really taken,
             // so the finally block only exits a lock this thread holds, even if entry is
             // interrupted.
-            bool flag = false;
+            bool lockTaken = false;
             RuntimeHelpers.PrepareConstrainedRegions();
             try
             {
                 RuntimeHelpers.PrepareConstrainedRegions();
-                Monitor.Enter(@lock, ref flag);
+                Monitor.Enter(@lock, ref lockTaken);
                 // Prepares the handler ahead of time so that calling it during unload does not
                 // need JIT work at a point where that may not be possible.
                 RuntimeHelpers.PrepareDelegate(handler);
@@ -40,7 +40,7 @@ namespace CrtImplementationDetails
             }
             finally
             {
-                if (flag)
+                if (lockTaken)
                 {
                     Monitor.Exit(@lock);
                 }
@@ -70,12 +70,12 @@ namespace CrtImplementationDetails
         [PrePrepareMethod]
         private void SingletonDomainUnload(object source, EventArgs arguments)
         {
-            bool flag = false;
+            bool lockTaken = false;
             RuntimeHelpers.PrepareConstrainedRegions();
             try
             {
                 RuntimeHelpers.PrepareConstrainedRegions();
-                Monitor.Enter(@lock, ref flag);
+                Monitor.Enter(@lock, ref lockTaken);
                 // Runs under the same lock as AddHandler, so no handler can be pushed while the
                 // stack is being walked. A handler that throws stops the rest from running.
                 foreach (EventHandler handler in this)
@@ -85,7 +85,7 @@ namespace CrtImplementationDetails
             }
             finally
             {
-                if (flag)
+                if (lockTaken)
                 {
                     Monitor.Exit(@lock);
                 }
