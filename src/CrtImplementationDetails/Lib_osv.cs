@@ -1,9 +1,7 @@
 using System;
 using System.Collections;
-using System.ComponentModel;
 using System.Runtime.ConstrainedExecution;
 using System.Threading;
-using System.Security.Permissions;
 using System.Runtime.CompilerServices;
 using System.Security;
 
